@@ -1,0 +1,4 @@
+namespace RentaRel.FinalBuilder.SSH.Clients
+{
+    public delegate void TLog(string message);
+}
