@@ -83,10 +83,7 @@ namespace RentaRel.Collections.Tree
         public bool Accept(TreeVisitorDelegate<T>.OnVisit visitCallback, RecursionMethod recursionMethod = RecursionMethod.HeadFirst, VisitorDirection direction = VisitorDirection.VisitChildren)
         {
             var treeVisitor = new TreeVisitorDelegate<T>(visitCallback);
-            Accept(treeVisitor, recursionMethod, direction);
-            // The overload always returns false, whatever the walk returned, so callers cannot
-            // tell an early stop from a full walk here.
-            return false;
+            return Accept(treeVisitor, recursionMethod, direction);
         }
 
         /// <summary>
