@@ -1,0 +1,10 @@
+namespace MSNPSharp.MSNWS.MSNABSharingService
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.msn.com/webservices/AddressBook")]
+    public enum ServiceName
+    {
+        Messenger,
+    }
+}
