@@ -248,6 +248,7 @@ namespace MSNConnector
 
 			try
 			{
+				connTimer.Interval = ConnectionRetryTimeout;
 				connTimer.AutoReset = true;
 				connTimer.Elapsed += new ElapsedEventHandler(connTimer_Elapsed);
 				SetStatus("Login");
