@@ -1,0 +1,136 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using MSNConnector;
+using Xunit;
+
+// The network stand-in, started in this process on a free loopback port.
+public class MessengerServerFixture
+{
+    public readonly int Port;
+
+    public MessengerServerFixture()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        Port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        var main = Assembly.Load("MessengerServer").EntryPoint;
+        new Thread(() => main.Invoke(null, new object[] { new[] { Port.ToString() } })) { IsBackground = true }.Start();
+        Environment.SetEnvironmentVariable("MESSENGER_SERVER", "127.0.0.1:" + Port);
+        Wait.Until(() => { try { new TcpClient("127.0.0.1", Port).Close(); return true; } catch (SocketException) { return false; } });
+    }
+
+    // A contact signed in by hand, as with nc.
+    public class Peer
+    {
+        readonly StreamReader reader;
+        readonly StreamWriter writer;
+
+        public Peer(int port, string login)
+        {
+            var c = new TcpClient("127.0.0.1", port) { ReceiveTimeout = 10000 };
+            reader = new StreamReader(c.GetStream());
+            writer = new StreamWriter(c.GetStream()) { AutoFlush = true };
+            Send("LOGIN " + login);
+        }
+
+        public void Send(string line) => writer.WriteLine(line);
+
+        public string ReadUntil(string prefix)
+        {
+            string line;
+            while ((line = reader.ReadLine()) != null)
+                if (line.StartsWith(prefix)) return line;
+            return null;
+        }
+    }
+}
+
+public static class Wait
+{
+    public static bool Until(Func<bool> test, int ms = 10000)
+    {
+        for (var end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(50))
+            if (test()) return true;
+        return false;
+    }
+}
+
+public class ConnectionTests : IClassFixture<MessengerServerFixture>
+{
+    const string Bot = "bot@example.com", Alice = "alice@example.com";
+    readonly MessengerServerFixture server;
+
+    public ConnectionTests(MessengerServerFixture server) { this.server = server; }
+
+    Connection SignIn(MessengerServerFixture.Peer alice)
+    {
+        alice.Send("ADD " + Bot);
+        alice.ReadUntil("CONTACT " + Bot);
+        var conn = new Connection { ConnectionRetryTimeout = 300 };
+        var loggedIn = new ManualResetEvent(false);
+        conn.OnLogin += (s, e) => loggedIn.Set();
+        conn.StartMSN(Bot, "botpass");
+        Assert.True(loggedIn.WaitOne(10000));
+        return conn;
+    }
+
+    [Fact]
+    public void SignsInGoesOnlineAddsContactsAndAnswersThroughPlugins()
+    {
+        var alice = new MessengerServerFixture.Peer(server.Port, Alice + " alicepass");
+        var conn = SignIn(alice);
+        Assert.True(Wait.Until(() => conn.GetFullScreenName() == "Anika"));
+        Assert.Equal("Online", conn.GetStatus());
+        Assert.True(conn.IsAdded(Alice));
+
+        string store = Path.Combine(Path.GetFullPath("c:\\MSNService\\"), Alice);
+        if (Directory.Exists(store)) Directory.Delete(store, true);
+        alice.Send("MSG " + Bot + " echo hello");
+        Assert.Equal("MSG " + Bot + " hello", alice.ReadUntil("MSG"));
+        alice.Send("MSG " + Bot + " bmk first");
+        Assert.Equal("MSG " + Bot + " Go it.", alice.ReadUntil("MSG"));
+        alice.Send("MSG " + Bot + " bmk second");
+        alice.ReadUntil("MSG");
+        alice.Send("MSG " + Bot + " bmklist");
+        var lines = new[] { alice.ReadUntil("MSG"), alice.ReadUntil("MSG") };
+        Assert.Single(lines, l => l.EndsWith(" - first"));
+        Assert.Single(lines, l => l.EndsWith(" - second"));
+
+        var now = DateTime.Now;
+        string log = Path.GetFullPath(@"c:\MSNService\" + Bot + "\\Conversations\\" + Alice + "\\" + now.Year + "-" + now.Month + "-" + now.Day + ".log");
+        Assert.Contains(Alice + ":echo hello", File.ReadAllText(log));
+        string contacts = Path.GetFullPath(@"C:\MSNService\" + Bot + "\\ContactLists\\" + Bot + ".xml");
+        Assert.True(Wait.Until(() => File.Exists(contacts)));
+        Assert.Contains("<Mail>" + Alice + "</Mail>", File.ReadAllText(contacts));
+
+        conn.Chat(Alice, "hi from the bot");
+        Assert.NotNull(alice.ReadUntil("MSG " + Bot + " hi from the bot"));
+
+        alice.Send("FILE " + Bot + " note.txt " + Convert.ToBase64String(new byte[] { 1, 2, 3, 250 }));
+        string saved = Path.Combine(Path.GetFullPath(@"c:\MSNService\" + Bot + "\\DownloadedFiles\\" + Alice + "\\"), "note.txt");
+        Assert.True(Wait.Until(() => File.Exists(saved) && new FileInfo(saved).Length == 4));
+        Assert.Equal(new byte[] { 1, 2, 3, 250 }, File.ReadAllBytes(saved));
+
+        string picture = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".jpg");
+        using (var bmp = new Bitmap(400, 200)) bmp.Save(picture, ImageFormat.Jpeg);
+        string png = conn.SetDisplayPicture(picture);
+        Assert.EndsWith(".png", png);
+        using (var img = new Bitmap(png)) Assert.Equal(new Size(100, 50), img.Size);
+    }
+
+    [Fact]
+    public void AWrongPasswordEndsWithNoReconnect()
+    {
+        var conn = new Connection();
+        conn.StartMSN(Bot, "wrong");
+        Assert.True(Wait.Until(() => conn.ConnectionRetrySleep == 0));
+        Assert.Equal("Offline", conn.GetStatus());
+    }
+}
