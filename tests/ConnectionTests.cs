@@ -62,7 +62,11 @@ public static class Wait
     }
 }
 
-public class ConnectionTests : IClassFixture<MessengerServerFixture>
+[CollectionDefinition("messenger")]
+public class MessengerCollection : ICollectionFixture<MessengerServerFixture> { }
+
+[Collection("messenger")]
+public class ConnectionTests
 {
     const string Bot = "bot@example.com", Alice = "alice@example.com";
     readonly MessengerServerFixture server;
@@ -86,8 +90,7 @@ public class ConnectionTests : IClassFixture<MessengerServerFixture>
     {
         var alice = new MessengerServerFixture.Peer(server.Port, Alice + " alicepass");
         var conn = SignIn(alice);
-        Assert.True(Wait.Until(() => conn.GetFullScreenName() == "Anika"));
-        Assert.Equal("Online", conn.GetStatus());
+        Assert.True(Wait.Until(() => conn.GetStatus() == "Online" && conn.GetFullScreenName() == "Anika"));
         Assert.True(conn.IsAdded(Alice));
 
         string store = Path.Combine(Path.GetFullPath("c:\\MSNService\\"), Alice);
@@ -132,5 +135,31 @@ public class ConnectionTests : IClassFixture<MessengerServerFixture>
         conn.StartMSN(Bot, "wrong");
         Assert.True(Wait.Until(() => conn.ConnectionRetrySleep == 0));
         Assert.Equal("Offline", conn.GetStatus());
+    }
+}
+
+[Collection("messenger")]
+public class ServiceTests
+{
+    readonly MessengerServerFixture server;
+
+    public ServiceTests(MessengerServerFixture server) { this.server = server; }
+
+    [Fact]
+    public void TheServiceAnswersAContactsEcho()
+    {
+        var alice = new MessengerServerFixture.Peer(server.Port, "alice@example.com alicepass");
+        alice.Send("ADD bot@example.com");
+        var service = ServiceHost.Program.Start(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MSNServerService.exe"));
+        try
+        {
+            Assert.NotNull(alice.ReadUntil("CONTACT bot@example.com forward,allow,reverse Online"));
+            alice.Send("MSG bot@example.com echo from the service");
+            Assert.Equal("MSG bot@example.com from the service", alice.ReadUntil("MSG"));
+        }
+        finally
+        {
+            service.Stop();
+        }
     }
 }
