@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Rebex.Net;
+using RentaRel.CustomActionApi;
+using RentaRel.FinalBuilder.SSH.Clients;
+using Xunit;
+
+// Against the sshd that tests/sshd.sh starts on 127.0.0.1 (its settings in SSH_TEST_* variables).
+public class SshActionTests
+{
+    static string Env(string name) => Environment.GetEnvironmentVariable(name) ?? throw new InvalidOperationException(name + " is not set: start the sshd with tests/sshd.sh");
+
+    // Runs the four actions as the SshActions example (the host's part) does.
+    static (int Code, List<string> Lines) Run(params string[] options)
+    {
+        var o = new Dictionary<string, string>
+        {
+            ["server"] = "127.0.0.1", ["port"] = Env("SSH_TEST_PORT"), ["user"] = Env("SSH_TEST_USER"),
+            ["password"] = Env("SSH_TEST_PASSWORD"), ["command"] = "whoami", ["commands"] = "whoami",
+        };
+        for (int i = 0; i < options.Length; i += 2)
+            o[options[i]] = options[i + 1];
+        var lines = new List<string>();
+        int code = SshActions.Program.Run(o, lines.Add);
+        return (code, lines);
+    }
+
+    [Theory]
+    [InlineData("bash")]
+    [InlineData("sh")]
+    public void OpenExecuteCommandsAndClose(string shell)
+    {
+        var (code, lines) = Run("shell", shell, "command", "uname -a", "set-fingerprint", "true",
+            "su-password", Env("SSH_SU_PASSWORD"), "commands", "whoami;su - " + Env("SSH_SU_USER") + ";whoami;exit;whoami");
+        Assert.Equal(0, code);
+        Assert.Contains("Result = Linux", string.Join("\n", lines.Where(l => l.StartsWith("Result = "))));
+        var output = lines.Where(l => l.StartsWith("[ActionExecuteCommands Detail]")).Select(l => l.Substring(31).Trim()).Where(l => l != "").ToList();
+        Assert.Equal(new[] { Env("SSH_TEST_USER"), Env("SSH_SU_USER"), Env("SSH_TEST_USER") }, output);
+        Assert.Contains("[ActionCloseConnection Info] Connection to 127.0.0.1 has been closed", lines);
+        Assert.Equal("ServerKey = " + Env("SSH_TEST_FINGERPRINT").Replace(":", ""), lines.Last());
+    }
+
+    [Fact]
+    public void KeyLoginWithTheServersFingerprint()
+    {
+        var (code, lines) = Run("password", "", "key", Env("SSH_TEST_KEY"), "server-key", Env("SSH_TEST_FINGERPRINT"));
+        Assert.Equal(0, code);
+        Assert.Contains("Result = " + Env("SSH_TEST_USER"), lines);
+    }
+
+    [Fact]
+    public void AWrongServerKeyIsRefused()
+    {
+        var (code, lines) = Run("server-key", "00:11:22:33:44:55:66:77:88:99:aa:bb:cc:dd:ee:ff", "set-fingerprint", "true");
+        Assert.Equal(1, code);
+        Assert.Contains("ActionOpenConnection failed", lines);
+        Assert.DoesNotContain("ActionExecuteCommand succeeded", lines);
+    }
+
+    [Fact]
+    public void ExitStatusIsCheckedWhenAsked()
+    {
+        var (code, lines) = Run("command", "sh -c 'exit 3'", "expected-status", "0");
+        Assert.Equal(1, code);
+        Assert.Contains("[ActionExecuteCommand Error] Expected Exit Code [0] but was returned [3].", lines);
+        Assert.Equal(0, Run("command", "sh -c 'exit 3'", "expected-status", "3").Code);
+    }
+
+    [Fact]
+    public void MissingConnectionNameOrCommandIsAValidationError()
+    {
+        var (code, lines) = Run("connection", "", "command", "");
+        Assert.Equal(2, code);
+        Assert.Contains("[validation ActionExecuteCommand] ConnectionName: ConnectionName must be specified", lines);
+        Assert.Contains("[validation ActionExecuteCommand] Command: A command to execute must be specified", lines);
+        Assert.DoesNotContain(lines, l => l.Contains("succeeded") || l.Contains("failed"));
+    }
+
+    [Fact]
+    public void AConnectionNameThatIsNotRegisteredFails()
+    {
+        var action = (StandardAction)Activator.CreateInstance(Assembly.Load("RentaRel.FinalBuilder.SSH").GetType("RentaRel.FinalBuilder.SSH.ActionExecuteCommand"));
+        var context = new RuntimeContext(new ProjectObjectService());
+        var log = new List<string>();
+        context.LogMessage += (m, s) => log.Add(s + ": " + m);
+        action.Context = context;
+        action.SetProperty("ConnectionName", "nowhere");
+        Assert.False(action.Execute());
+        Assert.Equal(new[] { "Error: SSH connection not found: nowhere" }, log);
+    }
+
+    [Fact]
+    public void CommandRunnerGivesOutputErrorAndExitCode()
+    {
+        var ssh = new Ssh();
+        ssh.Connect("127.0.0.1", int.Parse(Env("SSH_TEST_PORT")));
+        ssh.Login(Env("SSH_TEST_USER"), Env("SSH_TEST_PASSWORD"));
+        string stdout = "", stderr = "";
+        var runner = new SshCommandRunner(ssh, () => false, 10000) { StdOut = s => stdout += s, StdErr = s => stderr += s };
+        Assert.Equal(4, runner.RunCommand("echo out; echo err >&2; exit 4"));
+        Assert.Equal("out\n", stdout);
+        Assert.Equal("err\n", stderr);
+        ssh.Disconnect();
+    }
+}
