@@ -1,6 +1,6 @@
 // Replacement of the Rebex SSH channel used by SshCommandRunner: an exec channel over SSH.NET's
 // SshCommand, its standard output read through Poll and Receive, its standard error raised as
-// ExtendedDataReceived.
+// ExtendedDataReceived during those calls.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,7 +26,9 @@ namespace Rebex.Net
 	{
 		private readonly SshClient client;
 		private SshCommand command;
+		private IAsyncResult run;
 		private readonly Queue<byte[]> output = new Queue<byte[]>();
+		private readonly Queue<byte[]> errors = new Queue<byte[]>();
 		private int readers;
 		private byte[] rest;
 
@@ -42,11 +44,10 @@ namespace Rebex.Net
 		public void RequestExec(string commandText)
 		{
 			command = client.CreateCommand(commandText);
-			IAsyncResult run = command.BeginExecute();
+			run = command.BeginExecute();
 			readers = 2;
 			Pump(command.OutputStream, data => { lock (output) { output.Enqueue(data); Monitor.PulseAll(output); } });
-			Pump(command.ExtendedOutputStream, data => ExtendedDataReceived?.Invoke(this, new SshExtendedDataReceivedEventArgs(data)));
-			new Thread(() => { try { command.EndExecute(run); } catch (Exception) { } }) { IsBackground = true }.Start();
+			Pump(command.ExtendedOutputStream, data => { lock (output) { errors.Enqueue(data); Monitor.PulseAll(output); } });
 		}
 
 		private void Pump(Stream stream, Action<byte[]> received)
@@ -71,51 +72,87 @@ namespace Rebex.Net
 
 		private bool Ended { get { return readers == 0; } }
 
+		// Standard error is raised on the caller's thread, from Poll and Receive, as it arrives.
+		private void RaiseExtendedData()
+		{
+			while (true)
+			{
+				byte[] data;
+				lock (output)
+				{
+					if (errors.Count == 0)
+						return;
+					data = errors.Dequeue();
+				}
+				ExtendedDataReceived?.Invoke(this, new SshExtendedDataReceivedEventArgs(data));
+			}
+		}
+
 		/// <summary>
 		/// Waits up to the given microseconds until output can be received (or the command ended).
 		/// </summary>
 		public bool Poll(int microSeconds, SocketSelectMode mode)
 		{
 			DateTime end = DateTime.Now.AddTicks(microSeconds * 10L);
-			lock (output)
+			while (true)
 			{
-				while (rest == null && output.Count == 0 && !Ended)
+				RaiseExtendedData();
+				lock (output)
 				{
+					if (rest != null || output.Count > 0 || Ended)
+						return true;
 					TimeSpan left = end - DateTime.Now;
-					if (left <= TimeSpan.Zero || !Monitor.Wait(output, left))
-						return rest != null || output.Count > 0 || Ended;
+					if (left <= TimeSpan.Zero)
+						return false;
+					Monitor.Wait(output, left);
 				}
-				return true;
 			}
 		}
 
 		/// <summary>Gives received output; 0 once the command's output has ended.</summary>
 		public int Receive(byte[] buffer, int offset, int count)
 		{
-			lock (output)
+			while (true)
 			{
-				while (rest == null && output.Count == 0 && !Ended)
-					Monitor.Wait(output);
-				byte[] data = rest ?? (output.Count > 0 ? output.Dequeue() : null);
-				if (data == null)
-					return 0;
-				int n = Math.Min(count, data.Length);
-				Array.Copy(data, 0, buffer, offset, n);
-				rest = null;
-				if (n < data.Length)
+				RaiseExtendedData();
+				lock (output)
 				{
-					rest = new byte[data.Length - n];
-					Array.Copy(data, n, rest, 0, rest.Length);
+					byte[] data = rest ?? (output.Count > 0 ? output.Dequeue() : null);
+					if (data != null)
+					{
+						int n = Math.Min(count, data.Length);
+						Array.Copy(data, 0, buffer, offset, n);
+						rest = null;
+						if (n < data.Length)
+						{
+							rest = new byte[data.Length - n];
+							Array.Copy(data, n, rest, 0, rest.Length);
+						}
+						return n;
+					}
+					if (Ended && errors.Count == 0)
+						return 0;
+					if (!Ended)
+						Monitor.Wait(output);
 				}
-				return n;
 			}
 		}
 
-		/// <summary>Waits briefly for the exit status, then releases the command.</summary>
+		/// <summary>
+		/// Ends the command (cancelling it when its output has not ended), so that its exit status
+		/// is known.
+		/// </summary>
 		public void Close()
 		{
-			for (int i = 0; i < 100 && command != null && command.ExitStatus == null; i++)
-				Thread.Sleep(20);
+			if (command == null)
+				return;
+			try
+			{
+				if (!Ended)
+					command.CancelAsync(false, 1000);
+				command.EndExecute(run);
+			}
+			catch (Exception) { }
 		}
 	}
 }
