@@ -28,7 +28,7 @@ namespace Rebex.TerminalEmulation
 	{
 		// Terminal control sequences and carriage returns, left out of what is read.
 		private static readonly Regex Control = new Regex(@"\x1B(\[[0-?]*[ -/]*[@-~]|\][^\x07]*\x07|[()][0-9A-B]|[=>])|\r|\x07");
-		private const int QuietMilliseconds = 300;
+		private const int QuietMilliseconds = 500;
 		private readonly ShellStream stream;
 		private readonly StringBuilder received = new StringBuilder();
 		private string lastCommand;
@@ -100,13 +100,13 @@ namespace Rebex.TerminalEmulation
 		}
 
 		/// <summary>
-		/// Reads until the shell has been quiet for a moment and takes the last line it printed as
-		/// the prompt.
+		/// Reads until the shell has been quiet for a moment after printing a line that does not end
+		/// (a prompt), and takes that line as the prompt.
 		/// </summary>
 		public void DetectPrompt()
 		{
 			DateTime end = DateTime.Now.AddMilliseconds(Timeout);
-			while (Fill(QuietMilliseconds) || received.Length == 0)
+			while (Fill(QuietMilliseconds) || received.Length == 0 || received[received.Length - 1] == '\n')
 				if (DateTime.Now >= end)
 					throw new SshException("Timeout: no prompt was received.");
 			string text = Take(received.Length);
