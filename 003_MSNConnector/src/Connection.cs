@@ -463,7 +463,9 @@ namespace MSNConnector
 			// happens even if that tick later finds the link down.
 			ContactsSaved = true;
 
-			if (!messenger.Connected)
+			// A zero retry delay means retries were abandoned (see Nameserver_SignedOff), so a link
+			// found down is not restarted either.
+			if (!messenger.Connected && ConnectionRetrySleep > 0)
 			{
 				connTimer.Stop();
 				try
