@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -131,10 +132,22 @@ public class ConnectionTests
     [Fact]
     public void AWrongPasswordEndsWithNoReconnect()
     {
-        var conn = new Connection();
+        var attempts = new Attempts();
+        Trace.Listeners.Add(attempts);
+        var conn = new Connection { ConnectionRetryTimeout = 100 };
         conn.StartMSN(Bot, "wrong");
         Assert.True(Wait.Until(() => conn.ConnectionRetrySleep == 0));
+        Thread.Sleep(500);
+        Trace.Listeners.Remove(attempts);
+        Assert.Equal(1, attempts.Logins);
         Assert.Equal("Offline", conn.GetStatus());
+    }
+
+    class Attempts : TraceListener
+    {
+        public int Logins;
+        public override void Write(string message) { }
+        public override void WriteLine(string message) { if (message == "Login") Logins++; }
     }
 }
 

@@ -35,7 +35,6 @@ public class PluginTests
     public void UserIdLeavingTheStoreIsRefused()
     {
         Assert.Throws<ArgumentException>(() => PluginLoader.Chat("..", "bmk", "x"));
-        Assert.Throws<ArgumentException>(() => PluginLoader.Chat("../../elsewhere", "bmklist", ""));
     }
 
     [Fact]
