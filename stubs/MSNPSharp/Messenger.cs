@@ -280,9 +280,7 @@ namespace MSNPSharp
 			lock (conversations)
 				if (conversations.TryGetValue(c.Mail, out conv))
 					return conv;
-			conv = new Conversation(this);
-			ConversationCreated?.Invoke(this, new ConversationCreatedEventArgs(conv));
-			conv.JoinInvited();
+			conv = CreateConversation();
 			Join(conv, c);
 			return conv;
 		}

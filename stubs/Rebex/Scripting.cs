@@ -33,7 +33,7 @@ namespace Rebex.TerminalEmulation
 		private readonly StringBuilder received = new StringBuilder();
 		private string lastCommand;
 
-		internal Scripting(ShellStream stream, Encoding encoding) { this.stream = stream; }
+		internal Scripting(ShellStream stream) { this.stream = stream; }
 
 		public int Timeout { get; set; } = 60000;
 		public string Prompt { get; set; }

@@ -250,7 +250,7 @@ namespace Rebex.Net
 
 		public Scripting StartScripting(TerminalOptions options)
 		{
-			return new Scripting(Client.CreateShellStream("vt100", 1000, 50, 0, 0, 65536), Encoding);
+			return new Scripting(Client.CreateShellStream("vt100", 1000, 50, 0, 0, 65536));
 		}
 
 		public void Disconnect()
