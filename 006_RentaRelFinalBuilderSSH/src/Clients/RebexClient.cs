@@ -170,8 +170,8 @@ namespace RentaRel.FinalBuilder.SSH.Clients
             options.AutoWrapMode = AutoWrapMode.None;
             options.IgnoreSubstituteCharacter = true;
             var scripting = SSHClient.StartScripting(options);
-            scripting.Timeout = timeout;
             SetPrompt(scripting);
+            scripting.Timeout = timeout;
             return scripting;
 
         }
