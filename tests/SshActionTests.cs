@@ -79,6 +79,36 @@ public class SshActionTests
     }
 
     [Fact]
+    public void ManyCommandsRunOnOneOpenConnection()
+    {
+        var service = new ProjectObjectService();
+        var runtime = new RuntimeContext(service);
+        StandardAction Create(string type, params object[] properties)
+        {
+            var a = (StandardAction)Activator.CreateInstance(Assembly.Load("RentaRel.FinalBuilder.SSH").GetType("RentaRel.FinalBuilder.SSH." + type), true);
+            a.DesignTimeContext = new DesignTimeContext(service);
+            a.Context = runtime;
+            a.SetProperty("ConnectionName", "many");
+            a.SetProperty("Timeout", 10000);
+            for (int i = 0; i < properties.Length; i += 2)
+                a.SetProperty((string)properties[i], properties[i + 1]);
+            return a;
+        }
+        var open = Create("ActionOpenConnection", "Server", "127.0.0.1", "Port", Env("SSH_TEST_PORT"), "UserName", Env("SSH_TEST_USER"),
+            "Token", Env("SSH_TEST_PASSWORD"), "ShellType", "bash", "VerboseLogging", false, "SetFingerprintIfNull", true);
+        open.Loaded();
+        Assert.True(open.Execute());
+        // The test sshd allows two sessions on one connection: each command's shell must be released.
+        for (int i = 1; i <= 3; i++)
+        {
+            Assert.True(Create("ActionExecuteCommand", "Command", "echo run" + i, "ResultVariable", "Result", "FailOnTimeout", true,
+                "TryReconnect", false, "FailOnExitStatus", "true", "ExpectedExitStatus", "0").Execute());
+            Assert.Equal("run" + i, runtime.Variables["Result"]);
+        }
+        Assert.True(Create("ActionCloseConnection").Execute());
+    }
+
+    [Fact]
     public void AConnectionNameThatIsNotRegisteredFails()
     {
         var action = (StandardAction)Activator.CreateInstance(Assembly.Load("RentaRel.FinalBuilder.SSH").GetType("RentaRel.FinalBuilder.SSH.ActionExecuteCommand"));

@@ -28,6 +28,8 @@ KbdInteractiveAuthentication no
 PubkeyAuthentication yes
 UsePAM yes
 PrintMotd no
+# Few sessions on one connection, so that a shell left open shows at the third command.
+MaxSessions 2
 CONF
 [ -f $dir/sshd.pid ] && kill "$(cat $dir/sshd.pid)" 2>/dev/null || true
 /usr/sbin/sshd -f $dir/sshd_config

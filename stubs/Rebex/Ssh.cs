@@ -85,6 +85,7 @@ namespace Rebex.Net
 		private int port;
 		private string acceptedFingerprint;
 		private SshClient client;
+		private ShellStream shell;
 		private SshPrivateKey partialKey;
 		private string offeredMethods = "";
 
@@ -248,9 +249,12 @@ namespace Rebex.Net
 			}
 		}
 
+		/// <summary>Closes the shell of the previous Scripting: one is used at a time.</summary>
 		public Scripting StartScripting(TerminalOptions options)
 		{
-			return new Scripting(Client.CreateShellStream("vt100", 1000, 50, 0, 0, 65536));
+			shell?.Dispose();
+			shell = Client.CreateShellStream("vt100", 1000, 50, 0, 0, 65536);
+			return new Scripting(shell);
 		}
 
 		public void Disconnect()
