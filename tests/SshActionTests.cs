@@ -19,6 +19,7 @@ public class SshActionTests
         {
             ["server"] = "127.0.0.1", ["port"] = Env("SSH_TEST_PORT"), ["user"] = Env("SSH_TEST_USER"),
             ["password"] = Env("SSH_TEST_PASSWORD"), ["command"] = "whoami", ["commands"] = "whoami",
+            ["server-key"] = Env("SSH_TEST_FINGERPRINT"),
         };
         for (int i = 0; i < options.Length; i += 2)
             o[options[i]] = options[i + 1];
@@ -32,7 +33,7 @@ public class SshActionTests
     [InlineData("sh")]
     public void OpenExecuteCommandsAndClose(string shell)
     {
-        var (code, lines) = Run("shell", shell, "command", "uname -a", "set-fingerprint", "true",
+        var (code, lines) = Run("shell", shell, "command", "uname -a", "server-key", "", "set-fingerprint", "true",
             "su-password", Env("SSH_SU_PASSWORD"), "commands", "whoami;su - " + Env("SSH_SU_USER") + ";whoami;exit;whoami");
         Assert.Equal(0, code);
         Assert.Contains("Result = Linux", string.Join("\n", lines.Where(l => l.StartsWith("Result = "))));
@@ -50,22 +51,30 @@ public class SshActionTests
         Assert.Contains("Result = " + Env("SSH_TEST_USER"), lines);
     }
 
-    [Fact]
-    public void AWrongServerKeyIsRefused()
+    [Theory]
+    [InlineData("00:11:22:33:44:55:66:77:88:99:aa:bb:cc:dd:ee:ff", "true")]
+    [InlineData("", "false")]
+    public void AWrongOrMissingServerKeyIsRefused(string serverKey, string setFingerprint)
     {
-        var (code, lines) = Run("server-key", "00:11:22:33:44:55:66:77:88:99:aa:bb:cc:dd:ee:ff", "set-fingerprint", "true");
+        var (code, lines) = Run("server-key", serverKey, "set-fingerprint", setFingerprint);
         Assert.Equal(1, code);
         Assert.Contains("ActionOpenConnection failed", lines);
         Assert.DoesNotContain("ActionExecuteCommand succeeded", lines);
     }
 
     [Fact]
-    public void ExitStatusIsCheckedWhenAsked()
+    public void ExitStatusAndTimeoutAreChecked()
     {
         var (code, lines) = Run("command", "sh -c 'exit 3'", "expected-status", "0");
         Assert.Equal(1, code);
         Assert.Contains("[ActionExecuteCommand Error] Expected Exit Code [0] but was returned [3].", lines);
         Assert.Equal(0, Run("command", "sh -c 'exit 3'", "expected-status", "3").Code);
+        // A command whose name only begins with su waits for no password.
+        Assert.Equal(0, Run("command", "sum /dev/null", "expected-status", "0", "timeout", "5000").Code);
+        // The action's timeout holds, not the 10 s of the prompt detection.
+        (code, lines) = Run("command", "sleep 4; echo late", "expected-status", "0", "timeout", "2000");
+        Assert.Equal(1, code);
+        Assert.Contains("[ActionExecuteCommand Error] Expected Exit Code [0] but was returned [999].", lines);
     }
 
     [Fact]
@@ -119,6 +128,13 @@ public class SshActionTests
         action.SetProperty("ConnectionName", "nowhere");
         Assert.False(action.Execute());
         Assert.Equal(new[] { "Error: SSH connection not found: nowhere" }, log);
+    }
+
+    [Fact]
+    public void NoCommandRunsWithoutAConnection()
+    {
+        Assert.Equal(999, new RebexClient().RunCommand("whoami", 1000));
+        Assert.Equal(999, new SshCommandRunner(new Ssh(), () => false, 1000).RunCommand("whoami"));
     }
 
     [Fact]

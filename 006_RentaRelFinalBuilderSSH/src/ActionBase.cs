@@ -26,7 +26,8 @@ namespace RentaRel.FinalBuilder.SSH
                     SendMessage("Connection was lost: attempting to reconnect", MessageType.Warning);
                     try
                     {
-                        ClientWrapper.Open();
+                        if (!ClientWrapper.Open())
+                            throw new ActionException("The connection could not be opened.");
                         SendMessage("Reconnection successful");
                     }
                     catch (Exception e)

@@ -128,6 +128,7 @@ namespace RentaRel.FinalBuilder.SSH
             if ((bool)GetProperty("SetFingerprintIfNull") && (string.IsNullOrEmpty(GetString("ServerKey"))))
             {
                 SetProperty("ServerKey", fingerprint);
+                Client.ServerFingerprint = fingerprint;
                 SendMessage("WARNING: Server fingerprint not validated. Fingerprint set to the value provided by the server", MessageType.Warning);
             }
         }

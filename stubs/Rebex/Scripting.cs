@@ -38,6 +38,9 @@ namespace Rebex.TerminalEmulation
 		public int Timeout { get; set; } = 60000;
 		public string Prompt { get; set; }
 
+		/// <summary>Closes the shell's channel.</summary>
+		public void Close() { stream.Dispose(); }
+
 		public void Send(string text)
 		{
 			stream.Write(text);

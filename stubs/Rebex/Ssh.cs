@@ -85,7 +85,6 @@ namespace Rebex.Net
 		private int port;
 		private string acceptedFingerprint;
 		private SshClient client;
-		private ShellStream shell;
 		private SshPrivateKey partialKey;
 		private string offeredMethods = "";
 
@@ -249,12 +248,10 @@ namespace Rebex.Net
 			}
 		}
 
-		/// <summary>Closes the shell of the previous Scripting: one is used at a time.</summary>
+		/// <summary>Opens a shell; Scripting.Close releases it.</summary>
 		public Scripting StartScripting(TerminalOptions options)
 		{
-			shell?.Dispose();
-			shell = Client.CreateShellStream("vt100", 1000, 50, 0, 0, 65536);
-			return new Scripting(shell);
+			return new Scripting(Client.CreateShellStream("vt100", 1000, 50, 0, 0, 65536));
 		}
 
 		public void Disconnect()

@@ -89,11 +89,14 @@ namespace RentaRel.FinalBuilder.SSH.Clients
                 {
                     if (SSHClient.IsConnected)
                         SSHClient.Disconnect();
-                    ReleaseClient();
                 }
                 catch (Exception ex)
                 {
                     Log(ex.Message);
+                }
+                finally
+                {
+                    ReleaseClient();
                 }
 
             }
@@ -213,7 +216,7 @@ namespace RentaRel.FinalBuilder.SSH.Clients
 
                 case "psh":    // PowerShell
                     newPrompt = "function prompt { 'FBAT-XXX>'}";   
-                    _errorLevelCmd = "$?";
+                    _errorLevelCmd = "if ($?) { 0 } else { 1 }";
                     break;
 
                 default:
@@ -257,7 +260,7 @@ namespace RentaRel.FinalBuilder.SSH.Clients
                 foreach (string cmd in commands)
                 {
                     VerboseLog("Running : " + cmd);
-                    if (cmd.StartsWith("su"))
+                    if (cmd.Split(' ')[0] == "su")
                     {
                         var asPassword = (SUPassword ?? Password);
                         scripting.Send(cmd + "\n");
@@ -287,7 +290,7 @@ namespace RentaRel.FinalBuilder.SSH.Clients
             }
             finally
             {
-                scripting = null;
+                scripting.Close();
             }
         }
 
@@ -298,14 +301,14 @@ namespace RentaRel.FinalBuilder.SSH.Clients
                    
 
             if (!IsConnected)
-                return exitStatus;
+                return 999;
 
             string response = string.Empty;
             Scripting scripting = ConfigureScripting(timeout);
             try
             {
 
-                if (command.StartsWith("su"))
+                if (command.Split(' ')[0] == "su")
                 {
                     var asPassword = (SUPassword ?? Password);
                     scripting.Send(command + "\n");
@@ -335,7 +338,9 @@ namespace RentaRel.FinalBuilder.SSH.Clients
                 {
                     scripting.SendCommand(_errorLevelCmd);
                     response = scripting.ReadUntilPrompt();
-                    int.TryParse(response, out exitStatus);
+                    // The status is the first line; a shell may add job notices after it.
+                    if (!int.TryParse(response.Split('\n')[0], out exitStatus))
+                        exitStatus = 999;
                 }
 
             }
@@ -346,7 +351,7 @@ namespace RentaRel.FinalBuilder.SSH.Clients
             }
             finally
             {
-                scripting = null;
+                scripting.Close();
             }
 
             return exitStatus;
@@ -409,7 +414,8 @@ namespace RentaRel.FinalBuilder.SSH.Clients
             OnFingerprintRecieved?.Invoke(svrfingerprint);
             if (string.IsNullOrEmpty(ServerFingerprint))
             {
-                e.Accept = true;
+                e.Accept = false;
+                Log($"Server fingerprint {svrfingerprint} refused: no server key is specified");
                 return;
             }
             else

@@ -48,6 +48,7 @@ namespace RentaRel.FinalBuilder.SSH.Clients
             }
             catch (Exception e)
             {
+                exitStatus = 999;
                 if (StdErr != null)
                     StdErr(e.Message);
             }
