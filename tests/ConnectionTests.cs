@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -127,27 +129,113 @@ public class ConnectionTests
         string png = conn.SetDisplayPicture(picture);
         Assert.EndsWith(".png", png);
         using (var img = new Bitmap(png)) Assert.Equal(new Size(100, 50), img.Size);
+        Assert.Equal(png, conn.SetDisplayPicture(picture));
+    }
+
+    [Fact]
+    public void SignsInWithNoLoginHandler()
+    {
+        var trace = new Lines();
+        Trace.Listeners.Add(trace);
+        var alice = new MessengerServerFixture.Peer(server.Port, Alice + " alicepass");
+        alice.Send("ADD " + Bot);
+        alice.ReadUntil("CONTACT " + Bot);
+        var conn = new Connection();
+        conn.StartMSN(Bot, "botpass");
+        // Online is answered after the contact list, whose end calls OnLogin.
+        Assert.True(Wait.Until(() => conn.GetStatus() == "Online"));
+        Trace.Listeners.Remove(trace);
+        Assert.True(conn.IsAdded(Alice));
+        Assert.DoesNotContain(trace.All, l => l.StartsWith("Nameserver exception"));
+    }
+
+    // A server that signs in any account and drops its first links, then stops listening.
+    class DroppingServer
+    {
+        public int Links;
+        public readonly int Port;
+        readonly List<TcpClient> held = new List<TcpClient>();
+
+        public DroppingServer(int drops, int links)
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            Port = ((IPEndPoint)l.LocalEndpoint).Port;
+            new Thread(() =>
+            {
+                while (Links < links)
+                {
+                    var c = l.AcceptTcpClient();
+                    new StreamReader(c.GetStream()).ReadLine();
+                    new StreamWriter(c.GetStream()) { AutoFlush = true }.Write("OK bob@example.com Bob\r\nEND\r\n");
+                    if (++Links <= drops) c.Close(); else held.Add(c);
+                }
+                l.Stop();
+            }) { IsBackground = true }.Start();
+        }
+    }
+
+    static Lines Against(DroppingServer fake, Connection conn, Func<bool> settled)
+    {
+        var trace = new Lines();
+        Trace.Listeners.Add(trace);
+        string address = Environment.GetEnvironmentVariable("MESSENGER_SERVER");
+        Environment.SetEnvironmentVariable("MESSENGER_SERVER", "127.0.0.1:" + fake.Port);
+        try
+        {
+            conn.StartMSN("bob@example.com", "bobpass");
+            Assert.True(Wait.Until(settled));
+            Thread.Sleep(400);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("MESSENGER_SERVER", address);
+            Trace.Listeners.Remove(trace);
+        }
+        return trace;
+    }
+
+    [Fact]
+    public void EachDroppedLinkIsRestartedOnce()
+    {
+        var fake = new DroppingServer(2, 3);
+        // The sign-off's own reconnect waits past the test.
+        var conn = new Connection { ConnectionRetryTimeout = 200, ConnectionRetrySleep = 600000 };
+        var trace = Against(fake, conn, () => fake.Links == 3);
+        Assert.Equal(3, trace.All.Count(l => l == "Login"));
+    }
+
+    [Fact]
+    public void AbandonedRetriesStayAbandoned()
+    {
+        var fake = new DroppingServer(1, 1);
+        // The timer's reconnect abandons the retries while the sign-off still waits to reconnect.
+        var conn = new Connection { ConnectionRetryTimeout = 20, ConnectionRetrySleep = 200 };
+        var trace = Against(fake, conn, () => conn.ConnectionRetrySleep == 0);
+        // Four failures abandon the retries (one more where two ticks overlap), and the sign-off's adds one.
+        Assert.InRange(trace.All.Count(l => l.StartsWith("Connecting failed")), 4, 9);
     }
 
     [Fact]
     public void AWrongPasswordEndsWithNoReconnect()
     {
-        var attempts = new Attempts();
+        var attempts = new Lines();
         Trace.Listeners.Add(attempts);
         var conn = new Connection { ConnectionRetryTimeout = 100 };
         conn.StartMSN(Bot, "wrong");
         Assert.True(Wait.Until(() => conn.ConnectionRetrySleep == 0));
         Thread.Sleep(500);
         Trace.Listeners.Remove(attempts);
-        Assert.Equal(1, attempts.Logins);
+        Assert.Equal(1, attempts.All.Count(l => l == "Login"));
         Assert.Equal("Offline", conn.GetStatus());
     }
 
-    class Attempts : TraceListener
+    class Lines : TraceListener
     {
-        public int Logins;
+        readonly List<string> lines = new List<string>();
+        public List<string> All { get { lock (lines) return new List<string>(lines); } }
         public override void Write(string message) { }
-        public override void WriteLine(string message) { if (message == "Login") Logins++; }
+        public override void WriteLine(string message) { lock (lines) lines.Add(message); }
     }
 }
 

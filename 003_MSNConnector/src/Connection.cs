@@ -126,6 +126,7 @@ namespace MSNConnector
                     // file locked while the bitmap is open.
                     ImgCheck.Dispose();
 
+                    File.Delete(Path + ".png");
                     File.Move(Image2, Path + ".png");
                     Path += ".png";
 
@@ -137,8 +138,8 @@ namespace MSNConnector
 						{
 							double Ratio = ((double) maxWidth) / ((double) 100);
 							maxWidth = 100;
-							// Truncating to int can turn a very thin image's short side into 0.
-							maxHeight = (int) ((double) maxHeight / Ratio);
+							// A very thin image's short side is kept at one pixel at least.
+							maxHeight = Math.Max(1, (int) ((double) maxHeight / Ratio));
 							
 
 						}
@@ -146,7 +147,7 @@ namespace MSNConnector
 						{
 							double Ratio = ((double) maxHeight) / 100;
 							maxHeight = 100;
-							maxWidth= (int) ((double) maxWidth / Ratio);
+							maxWidth= Math.Max(1, (int) ((double) maxWidth / Ratio));
 						}
 
                         ImgCheck = new System.Drawing.Bitmap(Path);
@@ -155,6 +156,7 @@ namespace MSNConnector
                         // overwrite the same file.
                         ImgCheck.Dispose();
                         NewImage.Save(Path);
+                        NewImage.Dispose();
 
 						// End Resizing Stuff
 					}
@@ -231,9 +233,7 @@ namespace MSNConnector
 			}
 
 			
-			// This throws if no OnLogin handler is attached, because the delegate is invoked
-			// without a null check.
-			_OnLogin(this, new EventArgs());
+			_OnLogin?.Invoke(this, new EventArgs());
 		}
 
 		/// <summary>
@@ -250,6 +250,7 @@ namespace MSNConnector
 			{
 				connTimer.Interval = ConnectionRetryTimeout;
 				connTimer.AutoReset = true;
+				connTimer.Elapsed -= new ElapsedEventHandler(connTimer_Elapsed);
 				connTimer.Elapsed += new ElapsedEventHandler(connTimer_Elapsed);
 				SetStatus("Login");
 				Login(Email, Password);
@@ -328,8 +329,8 @@ namespace MSNConnector
 			ConnectionRetrySleep *= 10;
 			// Each connect failure multiplies the wait by ten: 10 s, 100 s, then 1000 s, which
 			// exceeds the 1000000 ms cap. At that point the delay is set to zero and no further
-			// connect is attempted.
-			if (ConnectionRetrySleep > 1000 * 1000)
+			// connect is attempted; a delay that is already zero stays so.
+			if (ConnectionRetrySleep == 0 || ConnectionRetrySleep > 1000 * 1000)
 				ConnectionRetrySleep = 0;
 			else
 				messenger.Connect();
@@ -397,7 +398,7 @@ namespace MSNConnector
 				strb.Append(String.Format("<MobileAccess>{0}</MobileAccess>",contact.MobileAccess));
 				strb.Append(String.Format("<MobileDevice>{0}</MobileDevice>",contact.MobileDevice));
 				strb.Append(String.Format("<MobilePhone>{0}</MobilePhone>",contact.MobilePhone));
-				strb.Append(String.Format("<Name>{0}</Name>",contact.Name));
+				strb.Append(String.Format("<Name>{0}</Name>",System.Security.SecurityElement.Escape(contact.Name)));
 				strb.Append(String.Format("<OnAllowedList>{0}</OnAllowedList>",contact.OnAllowedList));
 				strb.Append(String.Format("<OnBlockedList>{0}</OnBlockedList>",contact.OnBlockedList));
 				strb.Append(String.Format("<OnForwardList>{0}</OnForwardList>",contact.OnForwardList));
@@ -410,8 +411,8 @@ namespace MSNConnector
 			}
 			strb.Append("</Contacts>");
 
-			// The file lives under a folder per owner and is overwritten on each save. Field
-			// values are inserted without XML escaping.
+			// The file lives under a folder per owner and is overwritten on each save. Only the
+			// display name, which a contact sets freely, is XML-escaped.
 			string Path = @"C:\MSNService\" + this.messenger.Owner.Mail + "\\ContactLists\\";
 			if (!Directory.Exists(Path))
 				Directory.CreateDirectory(Path);
@@ -473,8 +474,7 @@ namespace MSNConnector
 				// A fresh Messenger has none of the event handlers attached, so StartMSN must run
 				// again to re-attach them through Login.
 				messenger = new Messenger();
-				// Each call to StartMSN adds another Elapsed handler to the same timer. Every
-				// reconnect therefore adds one more handler.
+				// StartMSN attaches the Elapsed handler once, however often it runs.
 				StartMSN(Email, Password);
 				}
 				catch (Exception e2)
