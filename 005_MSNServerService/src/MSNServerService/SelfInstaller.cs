@@ -9,8 +9,7 @@ namespace MSNServerService
         private static readonly string _exePath = Assembly.GetExecutingAssembly().Location;
 
         /// <summary>
-        /// Any installer failure is caught and reported as false, but Main ignores the result and
-        /// shows success either way.
+        /// Any installer failure is caught and reported as false, and Main then says it failed.
         /// </summary>
         public static bool InstallMe()
         {  

@@ -80,8 +80,10 @@ namespace MSNServerService
                     result = System.Windows.Forms.MessageBox.Show("Do you REALLY like to uninstall the " + serviceName + "?", "Danger", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                     if (result == DialogResult.Yes)
                     {
-                        SelfInstaller.UninstallMe();
-                        System.Windows.Forms.MessageBox.Show("Successfully uninstalled the " + serviceName, "Status", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        if (SelfInstaller.UninstallMe())
+                            System.Windows.Forms.MessageBox.Show("Successfully uninstalled the " + serviceName, "Status", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        else
+                            System.Windows.Forms.MessageBox.Show("Could not uninstall the " + serviceName, "Status", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 else
@@ -90,8 +92,10 @@ namespace MSNServerService
                     result = System.Windows.Forms.MessageBox.Show("Do you REALLY like to install the " + serviceName + "?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                     if (result == DialogResult.Yes)
                     {
-                        SelfInstaller.InstallMe();
-                        System.Windows.Forms.MessageBox.Show("Successfully installed the " + serviceName, "Status", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        if (SelfInstaller.InstallMe())
+                            System.Windows.Forms.MessageBox.Show("Successfully installed the " + serviceName, "Status", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        else
+                            System.Windows.Forms.MessageBox.Show("Could not install the " + serviceName, "Status", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
             }
@@ -187,10 +191,16 @@ namespace MSNServerService
         void t_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             // Stopping while logging keeps a slow write from overlapping the next tick; the timer
-            // restarts only after the write succeeds.
+            // restarts after the write, even a failed one.
             t.Stop();
-            Log("t_Elapsed");
-            t.Start();
+            try
+            {
+                Log("t_Elapsed");
+            }
+            finally
+            {
+                t.Start();
+            }
         }
     }
 
