@@ -161,6 +161,8 @@ namespace RentaRel.FinalBuilder.SSH.Clients
                 catch (Exception ex)
                 {
                     Error(ex.Message);
+                    // A failed login leaves no connection behind, so the next Open logs in again.
+                    SSHClient.Disconnect();
                     return false;
                 }
             }
