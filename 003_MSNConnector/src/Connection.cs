@@ -358,9 +358,10 @@ namespace MSNConnector
 		
 		private void messenger_ConversationCreated(object sender, ConversationCreatedEventArgs e)
 		{
-			// A pending Chat request invites its target into the new conversation. The message
-			// itself is sent once that contact joins.
-			if (cEmail != null)
+			// A pending Chat request invites its target into the conversation it created, not into
+			// one that a contact opened (that has no initiator). The message itself is sent once
+			// that contact joins.
+			if (cEmail != null && e.Initiator != null)
 			{
 				e.Conversation.Invite(cEmail, ClientType.PassportMember);
 			}

@@ -182,10 +182,12 @@ namespace MSNPSharp
 			}
 		}
 
-		public Conversation CreateConversation()
+		public Conversation CreateConversation() { return CreateConversation(this); }
+
+		private Conversation CreateConversation(object initiator)
 		{
 			Conversation conv = new Conversation(this);
-			ConversationCreated?.Invoke(this, new ConversationCreatedEventArgs(conv));
+			ConversationCreated?.Invoke(this, new ConversationCreatedEventArgs(conv, initiator));
 			conv.JoinInvited();
 			return conv;
 		}
@@ -280,7 +282,7 @@ namespace MSNPSharp
 			lock (conversations)
 				if (conversations.TryGetValue(c.Mail, out conv))
 					return conv;
-			conv = CreateConversation();
+			conv = CreateConversation(null);
 			Join(conv, c);
 			return conv;
 		}

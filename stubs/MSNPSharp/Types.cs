@@ -137,8 +137,10 @@ namespace MSNPSharp
 
 	public class ConversationCreatedEventArgs : EventArgs
 	{
-		public ConversationCreatedEventArgs(Conversation c) { Conversation = c; }
+		public ConversationCreatedEventArgs(Conversation c, object initiator) { Conversation = c; Initiator = initiator; }
 		public Conversation Conversation { get; }
+		/// <summary>Who asked for the conversation; null when a contact opened it.</summary>
+		public object Initiator { get; }
 	}
 }
 
