@@ -1,5 +1,5 @@
 // Plain stand-in of the build-automation host's custom-action API (which can't be had): the
-// interfaces that 006's actions name.
+// interfaces that the SSH actions (RentaRel.FinalBuilder.SSH) name.
 namespace RentaRel.CustomActionApi.Interop
 {
 	/// <summary>An object that actions of one project share by name and category.</summary>

@@ -1,5 +1,5 @@
 // Replacement of the messenger client library's data and event types: only the members that
-// 003_MSNConnector uses. It talks to the network stand-in in stubs/MessengerServer.
+// MSNConnector uses. It talks to the network stand-in in stubs/MessengerServer.
 using System;
 using System.Collections.Generic;
 using System.IO;

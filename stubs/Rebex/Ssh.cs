@@ -1,5 +1,5 @@
-// Replacement of the paid Rebex SSH library: only the members that 006 uses, handing the work
-// to the SSH.NET package (Renci.SshNet).
+// Replacement of the paid Rebex SSH library: only the members that the SSH actions use, handing
+// the work to the SSH.NET package (Renci.SshNet).
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
