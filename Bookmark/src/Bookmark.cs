@@ -11,23 +11,23 @@ namespace Bookmark
         public List<string> Command
         {
             // A new list is built on every read.
-            get { List<string> c = new List<string>(); c.Add("bmk"); c.Add("bmklist"); return c; }
+            get { List<string> commands = new List<string>(); commands.Add("bmk"); commands.Add("bmklist"); return commands; }
         }
         public string Chat(string Command, string UserID, string Input)
         {
             // Any command other than "bmklist" is treated as a save.
             if (Command == "bmklist")
             {
-                StringBuilder b = new StringBuilder();
-                List<BookmarkItem> l = RetreiveList(UserID);
+                StringBuilder text = new StringBuilder();
+                List<BookmarkItem> bookmarks = RetreiveList(UserID);
 
-                foreach (BookmarkItem i in l)
+                foreach (BookmarkItem bookmark in bookmarks)
                 {
-                    b.Append(i.ToString());
-                    b.Append("\n");
+                    text.Append(bookmark.ToString());
+                    text.Append("\n");
                 }
 
-                return b.ToString();
+                return text.ToString();
             }
             else
             {
@@ -38,57 +38,56 @@ namespace Bookmark
 
         private string UserStore(string UserID)
         {
-            string b = Path.GetFullPath("c:\\MSNService\\");
-            string c = Path.GetFullPath(Path.Combine(b, UserID));
+            string baseFolder = Path.GetFullPath("c:\\MSNService\\");
+            string folder = Path.GetFullPath(Path.Combine(baseFolder, UserID));
             // GetFullPath resolves any ".." in the user id, so this prefix test keeps every store
             // inside the base folder. The trailing separator on the base means a sibling folder
             // sharing its name as a prefix does not match.
-            if (!c.StartsWith(b, StringComparison.OrdinalIgnoreCase))
+            if (!folder.StartsWith(baseFolder, StringComparison.OrdinalIgnoreCase))
                 throw new ArgumentException("Invalid user id.", "UserID");
-            if (!Directory.Exists(c))
-                Directory.CreateDirectory(c);
+            if (!Directory.Exists(folder))
+                Directory.CreateDirectory(folder);
 
-            c = Path.Combine(c, "BookmarkService");
-            if (!Directory.Exists(c))
-                Directory.CreateDirectory(c);
+            folder = Path.Combine(folder, "BookmarkService");
+            if (!Directory.Exists(folder))
+                Directory.CreateDirectory(folder);
 
-            return c;
+            return folder;
         }
         private void RememberData(string UserID, string Input)
         {
-            BookmarkItem b = new BookmarkItem();
-            b.Date = DateTime.Now;
-            b.Data = Input;
+            BookmarkItem bookmark = new BookmarkItem();
+            bookmark.Date = DateTime.Now;
+            bookmark.Data = Input;
 
-            string c = UserStore(UserID);
+            string folder = UserStore(UserID);
 
             // A fresh GUID per file means two saves never overwrite each other.
-            string l = Path.Combine(c, (Guid.NewGuid() + ".bmk"));
+            string file = Path.Combine(folder, (Guid.NewGuid() + ".bmk"));
 
-            Serialize.SerializeXMLToDisk(b, l);
+            Serialize.SerializeXMLToDisk(bookmark, file);
         }
         private List<BookmarkItem> RetreiveList(string UserID)
         {
-            List<BookmarkItem> l = new List<BookmarkItem>();
+            List<BookmarkItem> bookmarks = new List<BookmarkItem>();
 
-            string c = UserStore(UserID);
+            string folder = UserStore(UserID);
 
             // GetFiles gives no guaranteed order, so the list is not sorted by date.
-            string[] s = Directory.GetFiles(c, "*.bmk");
+            string[] files = Directory.GetFiles(folder, "*.bmk");
 
-            for(int i = 0; i < s.Length; i++)
+            for(int i = 0; i < files.Length; i++)
             {
-                string v = s[i];
-                BookmarkItem x = Serialize.DeserializeXMLFromDisk(v, typeof(BookmarkItem)) as BookmarkItem;
+                BookmarkItem bookmark = Serialize.DeserializeXMLFromDisk(files[i], typeof(BookmarkItem)) as BookmarkItem;
                 // Files that come back as null or as another type are skipped rather than failing
                 // the whole list.
-                if (x != null)
+                if (bookmark != null)
                 {
-                    l.Add(x);
+                    bookmarks.Add(bookmark);
                 }
             }
 
-            return l;
+            return bookmarks;
         }
     }
 

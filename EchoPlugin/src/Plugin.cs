@@ -11,9 +11,9 @@ namespace EchoPlugin
         /// </summary>
         public List<string> Command {
             get {
-                var foo = new List<string>();
-                foo.Add("echo");
-                return foo;
+                var commands = new List<string>();
+                commands.Add("echo");
+                return commands;
             }
         }
         public string Chat(string Command, string UserID, string Input)
