@@ -136,18 +136,18 @@ namespace MSNConnector
 						// Is the normal ratio width > height?
 						if (maxWidth > maxHeight)
 						{
-							double Ratio = ((double) maxWidth) / ((double) 100);
+							double Ratio = (double) maxWidth / 100;
 							maxWidth = 100;
 							// A very thin image's short side is kept at one pixel at least.
-							maxHeight = Math.Max(1, (int) ((double) maxHeight / Ratio));
+							maxHeight = Math.Max(1, (int) (maxHeight / Ratio));
 							
 
 						}
 						else
 						{
-							double Ratio = ((double) maxHeight) / 100;
+							double Ratio = (double) maxHeight / 100;
 							maxHeight = 100;
-							maxWidth= Math.Max(1, (int) ((double) maxWidth / Ratio));
+							maxWidth= Math.Max(1, (int) (maxWidth / Ratio));
 						}
 
                         ImgCheck = new System.Drawing.Bitmap(Path);
@@ -392,7 +392,7 @@ namespace MSNConnector
 			strb.Append("<?xml version=\"1.0\"?><Contacts Owner=\"" + this.messenger.Owner.Mail + "\">");
 			foreach (Contact contact in messenger.ContactList.All)
 			{
-				strb.Append(String.Format("<Contact ID=\"" + ID + "\">"));
+				strb.Append("<Contact ID=\"" + ID + "\">");
 				strb.Append(String.Format("<Blocked>{0}</Blocked>",contact.Blocked));
 				strb.Append(String.Format("<HomePhone>{0}</HomePhone>",contact.HomePhone));
 				strb.Append(String.Format("<Mail>{0}</Mail>",contact.Mail));
@@ -407,7 +407,7 @@ namespace MSNConnector
 				strb.Append(String.Format("<OnReverseList>{0}</OnReverseList>",contact.OnReverseList));
 				strb.Append(String.Format("<Status>{0}</Status>",contact.Status));
 				strb.Append(String.Format("<WorkPhone>{0}</WorkPhone>",contact.WorkPhone));
-				strb.Append(String.Format("</Contact>"));
+				strb.Append("</Contact>");
 				ID++;
 			}
 			strb.Append("</Contacts>");
@@ -522,10 +522,10 @@ namespace MSNConnector
 		{
 			if (e.Contact.Mail == cEmail && cMsg != null)
 			{
-				SBMessageHandler slp = sender as SBMessageHandler;
-				if (slp != null)
+				SBMessageHandler switchboard = sender as SBMessageHandler;
+				if (switchboard != null)
 				{
-					slp.SendTextMessage(new TextMessage(cMsg));
+					switchboard.SendTextMessage(new TextMessage(cMsg));
 				}
 				// The pending target and message are cleared so that later joins do not resend the
 				// text. Only one outgoing Chat can be pending at a time.
@@ -546,7 +546,7 @@ namespace MSNConnector
 				sw.Write("[" + now.ToString() + "] ");
 				if (Response)
 				{
-					sw.Write(((Contact) messenger.Owner).Mail + ":" + Text + "\r\n");
+					sw.Write(messenger.Owner.Mail + ":" + Text + "\r\n");
 				}
 				else
 				{
@@ -565,11 +565,9 @@ namespace MSNConnector
 		private void Switchboard_TextMessageReceived(object sender, TextMessageEventArgs e)
 		{
 			LogConversation(e.Sender.Mail, e.Message.Text, false);
-			SBMessageHandler slp = (SBMessageHandler)sender;
+			SBMessageHandler switchboard = (SBMessageHandler)sender;
 			string response = "";
-            string textRecieved = e.Message.Text;
-            string[] noteb = textRecieved.Split(' ');
-            string command = noteb[0].ToLower().Trim();
+            string command = e.Message.Text.Split(' ')[0].ToLower().Trim();
 			
 			// The command is the first space-separated word. Everything after it, trimmed, is the
 			// parameter. A message of one word gives an empty parameter.
@@ -578,11 +576,10 @@ namespace MSNConnector
 
             // The plugin is called with the first contact key of the switchboard as the owner. An
             // empty contact set leaves the owner empty.
-            IEnumerator ie = slp.Contacts.Keys.GetEnumerator();
+            IEnumerator ie = switchboard.Contacts.Keys.GetEnumerator();
             while (ie.MoveNext())
             {
-                string c = (string)ie.Current;
-                owner = c;
+                owner = (string)ie.Current;
                 break;
             }
             response = Plugins.PluginLoader.Chat(owner, command, param);
@@ -590,11 +587,10 @@ namespace MSNConnector
 				Trace.WriteLine(String.Format("Contact:{0}, Command:{1}, Message:{2}, Response:{3}", owner,command,param,response));
 				LogConversation(e.Sender.Mail, response, true);
 				// Each line of a multi-line reply is sent as its own message.
-				string[] txt = response.Split('\n');
-				foreach (string a in txt)
+				foreach (string line in response.Split('\n'))
 				{
 					
-					slp.SendTextMessage(new TextMessage(a));
+					switchboard.SendTextMessage(new TextMessage(line));
 				}
 			
 
