@@ -57,9 +57,9 @@ namespace RentaRel.FinalBuilder.SSH
             outputReceived = false;
 
             var connectionName = ExpandProperty("ConnectionName", true);
-            var iPos = Context.ProjectObjectService;
+            var projectObjectService = Context.ProjectObjectService;
 
-            ClientWrapper = iPos.AquireProjectObject(connectionName, "SSH") as RebexClient;
+            ClientWrapper = projectObjectService.AquireProjectObject(connectionName, "SSH") as RebexClient;
 
             if (ClientWrapper == null)
             {
@@ -82,7 +82,7 @@ namespace RentaRel.FinalBuilder.SSH
             {
                 ClientWrapper.OnLog -= Client_OnLog;
                 ClientWrapper.OnError -= Client_OnError;
-                iPos.ReleaseObject(ClientWrapper);
+                projectObjectService.ReleaseObject(ClientWrapper);
                 ClientWrapper = null;
                 OnTerminate -= ActionBase_OnTerminate;
             }

@@ -17,8 +17,8 @@ namespace RentaRel.FinalBuilder.SSH
 
         protected override bool OnExecute()
         {
-            var sVerboseCheck = ExpandProperty("Command", true);
-            var sResultVariableCheck = GetString("ResultVariable");
+            var command = ExpandProperty("Command", true);
+            var resultVariable = GetString("ResultVariable");
             var timeout = Convert.ToInt32(GetProperty("Timeout"));
             if (timeout <= 0)
                 timeout = 24 * 60 * 60 * 1000;
@@ -35,17 +35,17 @@ namespace RentaRel.FinalBuilder.SSH
                 return false;
             try
             {
-                if (!String.IsNullOrEmpty(sResultVariableCheck))
+                if (!String.IsNullOrEmpty(resultVariable))
                     _stdOut = new System.Text.StringBuilder();
 
-                 long exitStatus = ClientWrapper.RunCommand(sVerboseCheck,  timeout);
+                 long exitStatus = ClientWrapper.RunCommand(command,  timeout);
 
 
                 if (!OutputReceived)
                     SendMessage("[No output received]", MessageType.Detail);
 
-                if (!String.IsNullOrEmpty(sResultVariableCheck))
-                    Context.SetVariable(sResultVariableCheck, _stdOut.ToString());
+                if (!String.IsNullOrEmpty(resultVariable))
+                    Context.SetVariable(resultVariable, _stdOut.ToString());
 
                 if(failOnExitStatus)
                 {

@@ -71,7 +71,7 @@ namespace Rebex.Net
 			Items = new ReadOnlyCollection<SshAuthenticationRequestItem>(items);
 		}
 		public string Instructions { get; }
-		public object Items { get; }
+		public ReadOnlyCollection<SshAuthenticationRequestItem> Items { get; }
 	}
 
 	public class SshTunnelErrorEventArgs : EventArgs

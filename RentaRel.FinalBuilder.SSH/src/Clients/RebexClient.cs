@@ -1,7 +1,6 @@
 using Rebex.Net;
 using Rebex.TerminalEmulation;
 using System;
-using System.Collections.ObjectModel;
 using RentaRel.CustomActionApi.Interop;
 
 namespace RentaRel.FinalBuilder.SSH.Clients
@@ -411,19 +410,19 @@ namespace RentaRel.FinalBuilder.SSH.Clients
 
         private void SSHClient_FingerprintCheck(object sender, SshFingerprintEventArgs e)
         {
-            var svrfingerprint = e.Fingerprint.ToString();
-            VerboseLog("Server key received, fingerprint " + svrfingerprint);
-            OnFingerprintRecieved?.Invoke(svrfingerprint);
+            var receivedFingerprint = e.Fingerprint.ToString();
+            VerboseLog("Server key received, fingerprint " + receivedFingerprint);
+            OnFingerprintRecieved?.Invoke(receivedFingerprint);
             if (string.IsNullOrEmpty(ServerFingerprint))
             {
                 e.Accept = false;
-                Log($"Server fingerprint {svrfingerprint} refused: no server key is specified");
+                Log($"Server fingerprint {receivedFingerprint} refused: no server key is specified");
                 return;
             }
             else
             {
-                var serverfingerprint = ServerFingerprint.Replace(":", string.Empty);
-                if (svrfingerprint == serverfingerprint)
+                var expectedFingerprint = ServerFingerprint.Replace(":", string.Empty);
+                if (receivedFingerprint == expectedFingerprint)
                 {
                     e.Accept = true;
                     return;
@@ -431,7 +430,7 @@ namespace RentaRel.FinalBuilder.SSH.Clients
                 else
                 {
                     e.Accept = false;
-                    Log($"Server fingerprint {svrfingerprint} did not match the one specified {serverfingerprint}");
+                    Log($"Server fingerprint {receivedFingerprint} did not match the one specified {expectedFingerprint}");
                 }
             }
         }
@@ -445,7 +444,7 @@ namespace RentaRel.FinalBuilder.SSH.Clients
         {
             VerboseLog("Authentication request : " + e.Instructions);
 
-            foreach (var item in (ReadOnlyCollection<SshAuthenticationRequestItem>) e.Items)
+            foreach (var item in e.Items)
             {
                 VerboseLog(item.Prompt);
             }
